@@ -1,0 +1,27 @@
+using System;
+using System.Xml.Serialization;
+using System.Xml;
+using GaldaLor.Ontapi.Validate;
+
+namespace GaldaLor.Ontapi.Filer.Lun73
+{
+    /// <summary>
+    /// Reply to a create-by-size request, deserialized from the results element.
+    /// </summary>
+    [XmlRoot(@"results")]
+    public class LunCreateBySizeResult : ApiResult
+    {
+        /// <summary>
+        /// Size the unit actually received, bounded to the signed 64-bit range.
+        /// </summary>
+        private Nullable<decimal> ActualSizeField;
+        [XmlElement("actual-size")]
+        [Required]
+        [Range(0, (Double)9223372036854775807)]
+        public Nullable<decimal> ActualSize
+        {
+            get { return this.ActualSizeField; }
+            set { this.ActualSizeField = value; }
+        }
+    }
+}

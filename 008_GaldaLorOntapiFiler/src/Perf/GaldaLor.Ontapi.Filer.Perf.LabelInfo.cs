@@ -1,0 +1,12 @@
+namespace GaldaLor.Ontapi.Filer.Perf {
+    using System.Xml.Serialization;
+    
+    
+    /// <summary>
+    /// Carries no members, so it serializes as an empty "label-info" element.
+    /// </summary>
+    [XmlRoot("label-info")]
+    public class LabelInfo : NaSerializable
+ {
+    }
+}

@@ -1,0 +1,27 @@
+namespace GaldaLor.Ontapi.Filer.Perf {
+    using System.Xml.Serialization;
+    using GaldaLor.Ontapi.Validate;
+    
+    [XmlRoot("results")]
+    public class PerfObjectCounterListInfoResult : ApiResult
+ {
+        
+        private CounterInfo[] CountersField;
+        
+        /// <summary>
+        /// Required wrapper "counters" with "counter-info" items.
+        /// </summary>
+        [XmlArray("counters")]
+        [XmlArrayItem("counter-info")]
+        [Required()]
+        public CounterInfo[] Counters
+ {
+            get {
+                return this.CountersField;
+            }
+            set {
+                this.CountersField = value;
+            }
+        }
+    }
+}
